@@ -2,6 +2,7 @@ using System.Collections;													// Coroutine 함수
 using System.Diagnostics;													// Timer 함수
 
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using UnityEngine.UI;
 
 using garlavio.ad;
