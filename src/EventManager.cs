@@ -132,7 +132,7 @@ public class EventManager : Singleton<EventManager>
             if (_EventInfoList[i]._IsStaticEvent &&
                 _EventInfoList[i].CanEventStart() &&
                 _EventInfoList[i].GetOccurrenceCount() == 0 &&
-                ((PlayerData.Instance._Weeks - 1) * 7 + PlayerData.Instance._Days == _EventInfoList[i]._OccurrenceDay))
+                PlayerData.Instance._Days == _EventInfoList[i]._OccurrenceDay)
             {
                 _TempCoin = PlayManager.Instance.FindCoinWithIndex(_EventInfoList[i]._CoinIndex);
                 if (_TempCoin != null)

@@ -22,6 +22,7 @@ public class SoundManager : Singleton<SoundManager>
     /// </summary>
     public void BGMOnOff(bool isOn)
     {
+        Singleton<SettingManager>.Instance._IsBGMOn = isOn;
         if(isOn)    // On 이면
         {
             _BGMMixer.SetFloat("BGMVol", 0.0f);
@@ -38,6 +39,7 @@ public class SoundManager : Singleton<SoundManager>
     /// </summary>
     public void SFXOnOff(bool isOn)
     {
+        Singleton<SettingManager>.Instance._IsSFXOn = isOn;
         if (isOn)    // On 이면
         {
             _SFXMixer.SetFloat("SFXVol", 0.0f);
