@@ -138,9 +138,11 @@ public static class Scenes
         OnClick(ui._UIRewardBtn, () => rewardDialog.gameObject.SetActive(true));
 
         ui._UIUnpause = Make<RectTransform>("_UIUnpause", canvas).gameObject;
+        Make<Text>("_UnpauseText", ui._UIUnpause.transform).text = "일시 정지";
         OnClick(Make<Button>("Continue", ui._UIUnpause.transform), () => { play.Unpause(); ui._UIUnpause.SetActive(false); });
 
         ui._UIQuit = Make<RectTransform>("_UIQuit", canvas).gameObject;
+        Make<Text>("_QuitText", ui._UIQuit.transform).text = "저장하고 종료하시겠습니까?";
         OnClick(Make<Button>("QuitYes", ui._UIQuit.transform), play.Quit);
         OnClick(Make<Button>("QuitNo", ui._UIQuit.transform), () => { ui._UIQuit.SetActive(false); play.Unpause(); });
 
@@ -284,6 +286,9 @@ public static class Scenes
         facilities._Facilities = new BaseFacility[] { community, creditRating, tradingBot, mining, power };
         Button[] upgrades = { community._UICommunity._UpgradeButton, creditRating._UICreditRating._UpgradeButton,
             tradingBot._UITradingBot._UpgradeButton, uiMining._UpgradeButton, power._UIPower._UpgradeButton };
+        foreach (Text label in new[] { community._UICommunity._UpgradeButtonText, creditRating._UICreditRating._UpgradeButtonText,
+            tradingBot._UITradingBot._UpgradeButtonText, uiMining._UpgradeButtonText, power._UIPower._UpgradeButtonText })
+            label.text = "업그레이드";
         for (int i = 0; i < upgrades.Length; i++)
         {
             BaseFacility target = facilities._Facilities[i];
