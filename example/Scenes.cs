@@ -177,7 +177,7 @@ public static class Scenes
         Fill(story, story._GameOverBox.transform);
         Fill(ui, tradeView);
 
-        foreach (GameObject hidden in new[] { story.gameObject, story._Tutorial, story._GameOverBox, rewardDialog.gameObject, ui._UIUnpause, ui._UIQuit })
+        foreach (GameObject hidden in new[] { story.gameObject, story._Tutorial, story._GameOverBox, story._GameOverGoToTitle, rewardDialog.gameObject, ui._UIUnpause, ui._UIQuit })
             hidden.SetActive(false);
     }
 
@@ -303,6 +303,8 @@ public static class Scenes
             OnClick(upgrades[i], target.LevelUp);
             target._FacilityPanel.SetActive(false);
         }
+        // Opening the news room reads the news, so its new-news mark goes away.
+        OnClick(community._UIFacilityContent.GetComponent<Button>(), () => community._UICommunity._NewNewsMark.SetActive(false));
     }
 
     private static void BuildAssets(Transform view, AssetManagementManager assets)

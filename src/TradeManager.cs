@@ -79,8 +79,7 @@ public class TradeManager : Singleton<TradeManager>
             _TempCoin._UICoinContent._PurchasePrice.gameObject.SetActive(true);
             _TempCoin._UICoinContent._DontBuyYet.gameObject.SetActive(false);
 
-            // Buying plays the sell sound too.
-            Singleton<SoundManager>.Instance.PlaySellButtonSound();
+            Singleton<SoundManager>.Instance.PlayBuyButtonSound();
         }
     }
 

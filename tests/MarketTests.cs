@@ -137,6 +137,9 @@ public class MarketTests
         Assert.Equal(apl._EventIndex, coin._RunEventIndex);
         Assert.Contains(Singleton<FacilityManager>.Instance._NewsList, news => news._News == apl._Headline && !news._isStatic);
         Assert.True(Host.Find("_NewNewsMark").activeSelf);
+        Play.Click("FacilityTab");
+        Play.Click("Facility_Community");
+        Assert.False(Host.Find("_NewNewsMark").activeSelf);
 
         // A coin runs one event at a time.
         EventInfo other = Singleton<EventManager>.Instance._EventInfoList.FindLast(info => !info._IsStaticEvent && info._CoinIndex == 2);
@@ -148,6 +151,7 @@ public class MarketTests
         Host.RunFrame();
         Assert.False(apl.IsRun());
         Assert.False(coin._isRunDynamicEvent);
+        Assert.True(Host.Find("_NewNewsMark").activeSelf);
     }
 
     [Fact]

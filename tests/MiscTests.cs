@@ -18,7 +18,8 @@ public class MiscTests
         StringWriter output = new StringWriter();
         Host.Output = output;
         Play.Click("Buy");
-        Assert.Contains("♪ _Sound_Sell_Button", output.ToString());
+        Assert.Contains("♪ _Sound_Buy_Button", output.ToString());
+        Assert.DoesNotContain("♪ _Sound_Sell_Button", output.ToString());
 
         Play.Click("BgmOff");
         Play.Click("SfxOff");

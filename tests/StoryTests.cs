@@ -74,11 +74,13 @@ public class StoryTests
 
         for (int page = 1; page <= 8; page++) Play.Click("StoryNext");
         Assert.True(Play.Shown("_GameOverInBox"));
+        Assert.False(Play.Shown("_GameOverGoToTitle"));
         Assert.True(Singleton<PlayManager>.Instance._Pause);
         Assert.Contains("1,000,000을 받고", Play.Text("_UIGameOverRewardPriceText"));
 
         Play.Click("GameOverGiveUp");
         Assert.False(Play.Shown("_GameOverInBox"));
+        Assert.True(Play.Shown("_GameOverGoToTitle"));
         Play.Click("GoToTitle");
         Host.Wait(2.2);
         Assert.Equal("Title", Host.SceneName);
