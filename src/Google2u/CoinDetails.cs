@@ -48,9 +48,9 @@ namespace Google2u {
             {
                 oGenRow = (IGoogle2uRow)Rows[(int)in_RowID];
             }
-            catch (KeyNotFoundException eKeyNotFoundException)
+            catch (ArgumentOutOfRangeException eArgumentOutOfRangeException)
             {
-                Debug.LogError(in_RowID + " not found: " + eKeyNotFoundException.Message);
+                Debug.LogError(in_RowID + " not found: " + eArgumentOutOfRangeException.Message);
             }
             return oGenRow;
         }
@@ -61,9 +61,9 @@ namespace Google2u {
             {
                 oRow = Rows[(int)in_RowID];
             }
-            catch (KeyNotFoundException eKeyNotFoundException)
+            catch (ArgumentOutOfRangeException eArgumentOutOfRangeException)
             {
-                Debug.LogError(in_RowID + " not found: " + eKeyNotFoundException.Message);
+                Debug.LogError(in_RowID + " not found: " + eArgumentOutOfRangeException.Message);
             }
             return oRow;
         }

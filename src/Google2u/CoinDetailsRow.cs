@@ -148,10 +148,10 @@ namespace Google2u
                     data = this._MiningCount.ToString();
                     break;
                 case 2:
-                    data = this._BaseRange.ToString();
+                    data = string.Join(",", this._BaseRange);
                     break;
                 case 3:
-                    data = this._ExtRange.ToString();
+                    data = string.Join(",", this._ExtRange);
                     break;
                 case 4:
                     data = this._Rate1.ToString();
@@ -183,10 +183,10 @@ namespace Google2u
                     data = this._MiningCount.ToString();
                     break;
                 case "_BaseRange":
-                    data = this._BaseRange.ToString();
+                    data = string.Join(",", this._BaseRange);
                     break;
                 case "_ExtRange":
-                    data = this._ExtRange.ToString();
+                    data = string.Join(",", this._ExtRange);
                     break;
                 case "_Rate1":
                     data = this._Rate1.ToString();
@@ -208,8 +208,8 @@ namespace Google2u
             var data = string.Empty;
             data += "{_BasePrice : " + this._BasePrice.ToString() + "} ";
             data += "{_MiningCount : " + this._MiningCount.ToString() + "} ";
-            data += "{_BaseRange : " + this._BaseRange.ToString() + "} ";
-            data += "{_ExtRange : " + this._ExtRange.ToString() + "} ";
+            data += "{_BaseRange : " + string.Join(",", this._BaseRange) + "} ";
+            data += "{_ExtRange : " + string.Join(",", this._ExtRange) + "} ";
             data += "{_Rate1 : " + this._Rate1.ToString() + "} ";
             data += "{_Rate3 : " + this._Rate3.ToString() + "} ";
             data += "{_Rate7 : " + this._Rate7.ToString() + "} ";

@@ -267,7 +267,7 @@ namespace Google2u {
 	
 			try { 
 				ret = (IGoogle2uRow) Rows [(int)in_RowID];
-			} catch (KeyNotFoundException key) {
+			} catch (ArgumentOutOfRangeException key) {
 				Debug.LogError (in_RowID + " not found: " + key.Message);
 			}
 
@@ -280,7 +280,7 @@ namespace Google2u {
 	
 			try { 
 				ret = Rows [(int)in_RowID];
-			} catch (KeyNotFoundException key) {
+			} catch (ArgumentOutOfRangeException key) {
 				Debug.LogError (in_RowID + " not found: " + key.Message);
 			}
 

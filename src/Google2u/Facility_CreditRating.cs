@@ -305,7 +305,7 @@ namespace Google2u
 				// ID_ADV_CREDITRATING_1 is Rows[0].
 				ret = Rows[(int)in_RowID];
 			}
-			catch(KeyNotFoundException e)
+			catch(ArgumentOutOfRangeException e)
 			{                   
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
@@ -317,7 +317,7 @@ namespace Google2u
 			try{
 				ret = Rows[(int)in_RowID];
 			}
-			catch(KeyNotFoundException e)
+			catch(ArgumentOutOfRangeException e)
 			{
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}

@@ -295,7 +295,7 @@ namespace Google2u
 			try{
 				ret = Rows[(int)in_RowID];
 			}
-			catch(KeyNotFoundException e)
+			catch(ArgumentOutOfRangeException e)
 			{                   
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
@@ -308,7 +308,7 @@ namespace Google2u
 				// The position equals the enum value, for example ID_ADV_Mining_10 is Rows[9].
 				ret = Rows[(int)in_RowID];
 			}
-			catch(KeyNotFoundException e)
+			catch(ArgumentOutOfRangeException e)
 			{
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}

@@ -294,7 +294,7 @@ namespace Google2u
 			try{
 				ret = Rows[(int)in_RowID];
 			}
-			catch(KeyNotFoundException e)
+			catch(ArgumentOutOfRangeException e)
 			{                   
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
@@ -307,7 +307,7 @@ namespace Google2u
 				// The enum value is the list index, for example ID_ADV_Power_1 is Rows[0].
 				ret = Rows[(int)in_RowID];
 			}
-			catch(KeyNotFoundException e)
+			catch(ArgumentOutOfRangeException e)
 			{
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}

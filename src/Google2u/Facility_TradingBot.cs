@@ -282,7 +282,7 @@ namespace Google2u {
 			{
 				// A name that is not in rowIds raises ArgumentException and returns null. A valid
 				// name whose index is beyond the rows loaded raises ArgumentOutOfRangeException,
-				// which this catch does not handle.
+				// which is an ArgumentException and is caught here too.
 				ReturnValue = Rows[(int)Enum.Parse(typeof(rowIds),in_RowString)];
 			}
 			catch (ArgumentException)
@@ -297,12 +297,11 @@ namespace Google2u {
 			IGoogle2uRow ReturnValue = null;
 			try
 			{
-				// A list indexer throws ArgumentOutOfRangeException, not KeyNotFoundException, so
-				// a missing row escapes this catch. For example, with 5 rows loaded,
-				// ID_ADV_TRADINGBOT_6 (index 5) throws.
+				// A row past the loaded ones logs and gives null. For example, with 5 rows loaded,
+				// ID_ADV_TRADINGBOT_6 (index 5) does.
 				ReturnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException e)
+			catch (ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError (in_RowID+" not found: "+e.Message);
 				return null;
@@ -316,7 +315,7 @@ namespace Google2u {
 			{
 				ReturnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException e)
+			catch (ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError (in_RowID+" not found: "+e.Message);
 				return null;

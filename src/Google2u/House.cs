@@ -174,8 +174,7 @@ namespace Google2u {
 			IGoogle2uRow ReturnValue = null;
 			try
 			{
-				// An unknown name returns null after logging. An out-of-range index is not caught
-				// here.
+				// An unknown name, or an index past the loaded rows, returns null after logging.
 				ReturnValue = Rows[(int)Enum.Parse(typeof(rowIds),in_RowString)];
 			}
 			catch (ArgumentException)
@@ -190,11 +189,9 @@ namespace Google2u {
 			IGoogle2uRow ReturnValue = null;
 			try
 			{
-				// The list indexer throws ArgumentOutOfRangeException, so this catch does not trap
-				// a missing row.
 				ReturnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException e)
+			catch (ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError (in_RowID+" not found: "+e.Message);
 				return null;
@@ -208,7 +205,7 @@ namespace Google2u {
 			{
 				ReturnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException e)
+			catch (ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError (in_RowID+" not found: "+e.Message);
 				return null;

@@ -123,7 +123,7 @@ namespace Google2u
 			{
 				newrow = Rows[(int)in_RowID];
 			}
-			catch (System.Collections.Generic.KeyNotFoundException e)
+			catch (System.ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
@@ -138,7 +138,7 @@ namespace Google2u
 			{
 				newrow = Rows[(int)in_RowID];
 			}
-			catch (System.Collections.Generic.KeyNotFoundException e)
+			catch (System.ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError(in_RowID + " not found: " + e.Message);
 			}

@@ -142,7 +142,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}
@@ -159,7 +159,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}

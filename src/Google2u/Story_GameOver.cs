@@ -155,7 +155,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}
@@ -172,7 +172,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}

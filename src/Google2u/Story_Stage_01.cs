@@ -165,7 +165,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}
@@ -182,7 +182,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}

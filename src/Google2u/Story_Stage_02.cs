@@ -161,7 +161,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}
@@ -178,7 +178,7 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException knfe)
+			catch (ArgumentOutOfRangeException knfe)
 			{
 				Debug.LogError(in_RowID + " not found: " + knfe.Message);
 			}

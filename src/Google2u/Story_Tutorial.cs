@@ -90,7 +90,7 @@ ID_STORY_Tutorial_10 ,
       {
         c = Rows[(int)in_RowID];
       }
-      catch (KeyNotFoundException e)
+      catch (ArgumentOutOfRangeException e)
       {
         Debug.LogError(in_RowID + " not found: " + e.Message);
       }
@@ -109,7 +109,7 @@ ID_STORY_Tutorial_10 ,
       {
         c = Rows[(int)in_RowID];
       }
-      catch (KeyNotFoundException e)
+      catch (ArgumentOutOfRangeException e)
       {
         Debug.LogError( in_RowID + " not found: " + e.Message);
       }
