@@ -123,6 +123,10 @@ public class AssetManagementManager : Singleton<AssetManagementManager>
         Global._StringBuilder.Append("AM_");
         Global._StringBuilder.Append("_HomeLevel");
         ES2.Save(_HomeLevel, Global._StringBuilder.ToString());
+        Global._StringBuilder.Length = 0;
+        Global._StringBuilder.Append("AM_");
+        Global._StringBuilder.Append("_LoanRate");
+        ES2.Save(_LoanRate, Global._StringBuilder.ToString());
     }
 
     public void Load()
@@ -130,8 +134,8 @@ public class AssetManagementManager : Singleton<AssetManagementManager>
         Global._StringBuilder.Length = 0;
         Global._StringBuilder.Append("AM_");
         Global._StringBuilder.Append("_LoanAmount");
-        // Unlike the trading robot, none of these loads checks whether the key exists first.
-        // _LoanRate is not saved, so it goes back to the Inspector value.
+        // Only the _LoanRate load checks first whether its key exists, as the trading robot's do;
+        // a save without it keeps the Inspector value.
         _LoanAmount = ES2.Load<long>(Global._StringBuilder.ToString());
         Global._StringBuilder.Length = 0;
         Global._StringBuilder.Append("AM_");
@@ -161,6 +165,11 @@ public class AssetManagementManager : Singleton<AssetManagementManager>
         Global._StringBuilder.Append("AM_");
         Global._StringBuilder.Append("_HomeLevel");
         _HomeLevel = ES2.Load<int>(Global._StringBuilder.ToString());
+        Global._StringBuilder.Length = 0;
+        Global._StringBuilder.Append("AM_");
+        Global._StringBuilder.Append("_LoanRate");
+        if (ES2.Exists(Global._StringBuilder.ToString()))
+            _LoanRate = ES2.Load<double>(Global._StringBuilder.ToString());
     }
 
     public void SetProfitPerWeek()
@@ -187,8 +196,7 @@ public class AssetManagementManager : Singleton<AssetManagementManager>
 
     public long GetPropertyChange()
     {
-        // The management cost is left out of this net change, even though it is stored.
-        return _Prev_TradeProfit - (_Prev_InterestOnALoan + _Prev_Rent + _Prev_FacilityCost + _Prev_TradeCommission);
+        return _Prev_TradeProfit - (_Prev_InterestOnALoan + _Prev_Rent + _Prev_FacilityCost + _Prev_FacilityManagementCost + _Prev_TradeCommission);
     }
 
     public void PayMoneyBack(int amount)

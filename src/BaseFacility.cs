@@ -39,11 +39,12 @@ public class BaseFacility : MonoBehaviour {
         if (_CurrentFacilityLevel < _MaxLevel && Singleton<PlayerData>.Instance._Cash >= _NextFacilityPurchasingPrice) {
             Singleton<PlayerData>.Instance._Cash -= _NextFacilityPurchasingPrice;
             Singleton<AssetManagementManager>.Instance._FacilityCost += _NextFacilityPurchasingPrice;
-            // This is recomputed before the level increments and before the subclass refreshes its
-            // prices.
-            Singleton<AssetManagementManager>.Instance._FacilityManagementCost = Singleton<FacilityManager>.Instance.GetTotalSubscriptionPrice() + Singleton<FacilityManager>.Instance.GetTotalPowerPrice();
-
             _CurrentFacilityLevel++;
+            // The management cost takes the new level's prices, including the power of the cards
+            // that SetValue hands to newly opened mining slots.
+            SetValue();
+            SetPrice();
+            Singleton<AssetManagementManager>.Instance._FacilityManagementCost = Singleton<FacilityManager>.Instance.GetTotalSubscriptionPrice() + Singleton<FacilityManager>.Instance.GetTotalPowerPrice();
 
             Singleton<SoundManager>.Instance.PlayUpgradeButtonSound();
         }

@@ -23,8 +23,6 @@ public class Power : BaseFacility
         for (int i = 0; i < _LoadedFacility_Power.Length; i++)
             _LoadedFacility_Power[i] = _tbFacility_Power.GetRow((Google2u.Facility_Power.rowIds)i);
 
-        // Level 0 sets the rate to 0 here, but SetValue sets 0.05 for the same level, so the rate
-        // in effect depends on which of the two ran last.
         if (_CurrentFacilityLevel == 0)
         {
             FacilityManager.Instance._DiscountRate = 0.0f;
@@ -113,9 +111,7 @@ public class Power : BaseFacility
     {
         if (_CurrentFacilityLevel == 0)
         {
-            // Level 0 still sets a 5% rate in FacilityManager, even though SetUI shows "-" and the
-            // full bill at level 0.
-            FacilityManager.Instance._DiscountRate = 0.05f;
+            FacilityManager.Instance._DiscountRate = 0.0f;
         }
         else
         {

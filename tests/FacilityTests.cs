@@ -23,6 +23,7 @@ public class FacilityTests
         PlayerData player = Singleton<PlayerData>.Instance;
 
         Play.Click("Facility_Power");
+        Assert.Equal(0f, facilities._DiscountRate);
         Assert.False(Play.Shown("CommunityPanel"));
         Assert.Same(facilities._Facilities[4], Singleton<PlayManager>.Instance._FocusFacility);
         Assert.True(facilities._Facilities[4]._UIFacilityContent._FocusImage.gameObject.activeSelf);
@@ -34,6 +35,7 @@ public class FacilityTests
         Assert.Equal(4, facilities._CommunitySlot);
         Assert.Equal("4개", Play.Text("_CurSlotText"));
         Assert.Equal("LV 1", facilities._Facilities[0]._UIFacilityContent._FacilityLevelText.text);
+        Assert.Equal(10000, Singleton<AssetManagementManager>.Instance._FacilityManagementCost);
 
         Upgrade("CreditRating");
         Assert.Equal(0.028f, facilities._CommissionRate);

@@ -31,6 +31,14 @@ public class SettlementTests
         Assert.Equal(2, ES2.Load<long>("Weeks"));
         Assert.Equal(player._Cash, ES2.Load<long>("Cash"));
         Assert.False(ES2.Load<bool>("GameOver"));
+
+        // A facility's running cost counts in the next week's change.
+        Play.Click("FacilityTab");
+        Play.Click("Facility_Community");
+        Play.Click("CommunityUpgrade");
+        Play.UntilDay(15);
+        Assert.True(assets._Prev_FacilityManagementCost > 0);
+        Assert.Equal(string.Format("{0:#,###}", -(assets._Prev_InterestOnALoan + assets._Prev_Rent + assets._Prev_FacilityCost + assets._Prev_FacilityManagementCost)), Play.Text("_PropertyChangeValueText"));
     }
 
     [Fact]

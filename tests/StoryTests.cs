@@ -56,6 +56,15 @@ public class StoryTests
         for (int page = 1; page <= 11; page++) Play.Click("StoryNext");
         Assert.False(Play.Shown("StoryPanel"));
         Assert.False(Singleton<PlayManager>.Instance._Pause);
+
+        // The stage two rate outlasts a quit and continue.
+        Host.PressKey(KeyCode.Escape);
+        Play.Click("QuitYes");
+        Host.LoadScene("Title");
+        Play.Click("Start");
+        Host.Wait(2.2);
+        Play.UntilDay(8);
+        Assert.Equal(1000000, Singleton<AssetManagementManager>.Instance._InterestOnALoan);
     }
 
     [Fact]
