@@ -476,8 +476,8 @@ public class BaseCoin : MonoBehaviour
             // The cast truncates toward zero, so 30.9 adds 30 and -30.9 subtracts 30.
             _CurrentPrice += (long)val;
 
-            // A negative price becomes 1, while a price of exactly 0 is left as it is.
-            if (_CurrentPrice < 0)
+            // A price below 1 becomes 1, so a coin never sticks at 0.
+            if (_CurrentPrice < 1)
             {
                 _CurrentPrice = 1;
             }

@@ -101,6 +101,7 @@ public class EventInfo {
     /// </summary>
     public void EventStart() {
         _IsRun = true;
+        _ElapsedTime = 0;
         _OccurrenceCount++;
         Singleton<FacilityManager>.Instance.AddNews(_EventIndex, _Headline, _IsStaticEvent);
         Singleton<PlayManager>.Instance._IsNewNews = true;

@@ -69,10 +69,10 @@ public class TradeManager : Singleton<TradeManager>
 
             _TempCoin._PlayerHoldings += amount;
 
-            // Averages per purchase, not per coin: buying 10 at 100 and 1 at 200 gives 150.
+            // Averages per coin held: buying 10 at 100 and 1 at 200 gives 109.
             _TempCoin._PurchaseAvgPrice = 
-                (_TempCoin._PurchaseAvgPrice * _TempCoin._NumberOfPurchase +
-                _TempCoin._CurrentPrice) / (_TempCoin._NumberOfPurchase + 1);
+                (_TempCoin._PurchaseAvgPrice * (_TempCoin._PlayerHoldings - amount) +
+                _TempCoin._CurrentPrice * amount) / _TempCoin._PlayerHoldings;
 
             _TempCoin._NumberOfPurchase += 1;
 
@@ -124,7 +124,7 @@ public class TradeManager : Singleton<TradeManager>
             Singleton<PlayerData>.Instance._Cash -= commission;
             _TempCoin._PlayerHoldings -= amount;
 
-            // Profit uses the per-purchase average above, not a per-coin cost.
+            // Profit uses the per-coin average from BuyCoin.
             Singleton<AssetManagementManager>.Instance._TradeProfit += 
                 (_TempCoin._CurrentPrice - _TempCoin._PurchaseAvgPrice) * amount;
 

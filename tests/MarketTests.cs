@@ -26,6 +26,10 @@ public class MarketTests
         Assert.Contains(coins, coin => coin._CurrentPrice != coin._BasePrice);
         Assert.All(coins, coin => Assert.True(coin._CurrentPrice > 0));
         Assert.All(coins, coin => Assert.Equal(BaseCoin._HistoryLength, coin._PriceHistory.Count));
+        // A coin at 1 never falls to 0.
+        BaseCoin cheap = coins[1];
+        cheap._CurrentPrice = 1;
+        for (int i = 0; i < 1000; i++) { cheap.CalculatePrice(); Assert.True(cheap._CurrentPrice > 0); }
 
         // The chart follows the focused coin: labels for its extremes, a line between the points.
         BaseCoin focus = coins[0];
@@ -63,10 +67,13 @@ public class MarketTests
         Assert.Equal(price, coin._PurchaseAvgPrice);
         Assert.True(coin._UICoinContent._PurchasePrice.gameObject.activeSelf);
 
-        Host.Wait(1);
+        // The average weighs each buy by its amount.
+        long firstAmount = coin._PlayerHoldings;
+        while (coin._CurrentPrice == price) Host.RunFrame();
         long secondPrice = coin._CurrentPrice;
         Assert.Null(Host.Click("Buy"));
-        Assert.Equal((price + secondPrice) / 2, coin._PurchaseAvgPrice);
+        long secondAmount = coin._PlayerHoldings - firstAmount;
+        Assert.Equal((price * firstAmount + secondPrice * secondAmount) / coin._PlayerHoldings, coin._PurchaseAvgPrice);
 
         Play.Click("Ratio100");
         long held = coin._PlayerHoldings, average = coin._PurchaseAvgPrice;
@@ -195,6 +202,10 @@ public class MarketTests
         for (int minutes = 0; minutes <= info._CoolTime; minutes += 3) info.EventUpdate();
         info.EventUpdate();
         Assert.True(info.CanEventStart());
+        // Started again, it runs its full course from the start.
+        info.EventStart();
+        Assert.Equal(0f, info.EventUpdate());
+        Assert.True(info.IsRun());
 
         // A negative cooldown never ends.
         info._CoolTime = -1;
