@@ -62,6 +62,8 @@ public class PlayManager : Singleton<PlayManager>
 	public bool _Pause;
 
 	public System.TimeSpan _RewardTimeSpan;
+	// Length in seconds of the cooldown that _RewardTimeSpan counts toward.
+	public int _RewardCoolTimeLength;
 	public System.TimeSpan _FromSaveTimeSpan;
 
 	[HideInInspector]
@@ -688,15 +690,17 @@ public class PlayManager : Singleton<PlayManager>
 	IEnumerator RewardCoolTime(int time)
     {
 		System.DateTime dt = System.DateTime.Now;
+		_RewardCoolTimeLength = time;
 
 		while (true)
 		{
 			_RewardTimeSpan = (System.DateTime.Now - dt);
 			
 			Singleton<UIManager>.Instance._UIRewardBtn.interactable = false;
-			// Shows minutes and seconds left, counting down from (time-1)/60 minutes and 59
-			// seconds; for 300 it starts at 04:59.
-			Singleton<UIManager>.Instance._UIRewardBtnTime.text = string.Format("{0:00}:{1:00}", ((time-1)/60) - _RewardTimeSpan.Minutes, 59 - _RewardTimeSpan.Seconds);
+			// Shows minutes and seconds left, counting down from time-1 seconds; for 300 it starts at
+			// 04:59 and for 61 at 01:00, and it stops at 00:00.
+			int remainingSeconds = System.Math.Max(0, time - 1 - (int)_RewardTimeSpan.TotalSeconds);
+			Singleton<UIManager>.Instance._UIRewardBtnTime.text = string.Format("{0:00}:{1:00}", remainingSeconds / 60, remainingSeconds % 60);
 			Singleton<UIManager>.Instance._UIRewardBtnText.text = "Remaining...";
 
 			yield return new WaitForSeconds(0.1f);
