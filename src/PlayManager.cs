@@ -687,6 +687,16 @@ public class PlayManager : Singleton<PlayManager>
 		}
 	}
 
+	/// <summary>
+	/// Minutes and seconds left of the running reward cooldown, counting down from one second
+	/// under its length and stopping at 00:00; for 300 it starts at 04:59 and for 61 at 01:00.
+	/// </summary>
+	public string GetRewardRemainingTime()
+    {
+		int remainingSeconds = System.Math.Max(0, _RewardCoolTimeLength - 1 - (int)_RewardTimeSpan.TotalSeconds);
+		return string.Format("{0:00}:{1:00}", remainingSeconds / 60, remainingSeconds % 60);
+	}
+
 	IEnumerator RewardCoolTime(int time)
     {
 		System.DateTime dt = System.DateTime.Now;
@@ -697,10 +707,7 @@ public class PlayManager : Singleton<PlayManager>
 			_RewardTimeSpan = (System.DateTime.Now - dt);
 			
 			Singleton<UIManager>.Instance._UIRewardBtn.interactable = false;
-			// Shows minutes and seconds left, counting down from time-1 seconds; for 300 it starts at
-			// 04:59 and for 61 at 01:00, and it stops at 00:00.
-			int remainingSeconds = System.Math.Max(0, time - 1 - (int)_RewardTimeSpan.TotalSeconds);
-			Singleton<UIManager>.Instance._UIRewardBtnTime.text = string.Format("{0:00}:{1:00}", remainingSeconds / 60, remainingSeconds % 60);
+			Singleton<UIManager>.Instance._UIRewardBtnTime.text = GetRewardRemainingTime();
 			Singleton<UIManager>.Instance._UIRewardBtnText.text = "Remaining...";
 
 			yield return new WaitForSeconds(0.1f);

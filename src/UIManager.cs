@@ -64,8 +64,8 @@ public class UIManager : Singleton<UIManager>
         _UIFocusCoinName.text = string.Format("{0} ({1})", Singleton<PlayManager>.Instance._FocusCoin._CoinName, Singleton<PlayManager>.Instance._FocusCoin._CoinCode);
         _UICash.text = string.Format("{0:#,###}", Singleton<PlayerData>.Instance._Cash);
 
-        // While the reward is unavailable, the timer counts down the running cooldown, as
-        // RewardCoolTime does. In the five-minute one a _RewardTimeSpan of 1:20 shows as 03:39.
+        // While the reward is unavailable, the timer counts down the running cooldown. In the
+        // five-minute one a _RewardTimeSpan of 1:20 shows as 03:39.
         if (Singleton<PlayManager>.Instance._CanReward == true)
         {
             _UIRewardBtn.interactable = true;
@@ -75,8 +75,7 @@ public class UIManager : Singleton<UIManager>
         else
         {
             _UIRewardBtn.interactable = false;
-            int remainingSeconds = System.Math.Max(0, Singleton<PlayManager>.Instance._RewardCoolTimeLength - 1 - (int)Singleton<PlayManager>.Instance._RewardTimeSpan.TotalSeconds);
-            _UIRewardBtnTime.text = string.Format("{0:00}:{1:00}", remainingSeconds / 60, remainingSeconds % 60);
+            _UIRewardBtnTime.text = Singleton<PlayManager>.Instance.GetRewardRemainingTime();
             _UIRewardBtnText.text = "Remaining...";
         }
 
