@@ -83,9 +83,9 @@ public class Community : BaseFacility {
     
     public override void SetPrice() {
         if (_CurrentFacilityLevel == 0) {
-            _CurrentFacilityPurchasingPrice = (long)0;
-            _CurrentFacilitySubscriptionPrice = (long)0;
-            _CurrentFacilityPowerPrice = (long)0;
+            _CurrentFacilityPurchasingPrice = 0;
+            _CurrentFacilitySubscriptionPrice = 0;
+            _CurrentFacilityPowerPrice = 0;
 
             // Table prices are scaled by 10000 and truncated to long, so 1.5 becomes 15000. At
             // level 0 the next prices come from row 0.
@@ -99,9 +99,9 @@ public class Community : BaseFacility {
             _CurrentFacilityPowerPrice = (long)(_LoadedFacility_Community[_MaxLevel - 1]._PowerPrice * 10000);
 
             // There is no next level at max, so the next prices are 0.
-            _NextFacilityPurchasingPrice = (long)0;
-            _NextFacilitySubscriptionPrice = (long)0;
-            _NextFacilityPowerPrice = (long)0;
+            _NextFacilityPurchasingPrice = 0;
+            _NextFacilitySubscriptionPrice = 0;
+            _NextFacilityPowerPrice = 0;
         }
         else {
             _CurrentFacilityPurchasingPrice = (long)(_LoadedFacility_Community[_CurrentFacilityLevel - 1]._PurchasingPrice * 10000);

@@ -79,9 +79,9 @@ public class CreditRating : BaseFacility {
     
     public override void SetPrice() {
         if (_CurrentFacilityLevel == 0) {
-            _CurrentFacilityPurchasingPrice = (long)0;
-            _CurrentFacilitySubscriptionPrice = (long)0;
-            _CurrentFacilityPowerPrice = (long)0;
+            _CurrentFacilityPurchasingPrice = 0;
+            _CurrentFacilitySubscriptionPrice = 0;
+            _CurrentFacilityPowerPrice = 0;
 
             // Table prices are scaled by 10000 and truncated to long, so 0.25 becomes 2500.
             _NextFacilityPurchasingPrice = (long)(_LoadedFacility_CreditRating[0]._PurchasingPrice * 10000);
@@ -94,9 +94,9 @@ public class CreditRating : BaseFacility {
             _CurrentFacilityPowerPrice = (long)(_LoadedFacility_CreditRating[9]._PowerPrice * 10000);
 
             // There is no next level at max, so the next prices are 0.
-            _NextFacilityPurchasingPrice = (long)0;
-            _NextFacilitySubscriptionPrice = (long)0;
-            _NextFacilityPowerPrice = (long)0;
+            _NextFacilityPurchasingPrice = 0;
+            _NextFacilitySubscriptionPrice = 0;
+            _NextFacilityPowerPrice = 0;
         }
         else {
             _CurrentFacilityPurchasingPrice = (long)(_LoadedFacility_CreditRating[_CurrentFacilityLevel - 1]._PurchasingPrice * 10000);

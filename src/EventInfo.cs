@@ -156,7 +156,7 @@ public class EventInfo {
             }
             else {
                 // Adding _Duration continues the phase from where the running part stopped.
-                eventPower = Mathf.Sin((((float)_ElapsedTime + (float)_Duration) / (_Duration + _CoolTime)) * Mathf.PI);
+                eventPower = Mathf.Sin((((float)_ElapsedTime + _Duration) / (_Duration + _CoolTime)) * Mathf.PI);
             }
             _ElapsedTime += Singleton<PlayManager>.Instance._TimeFlowFactor;
         }

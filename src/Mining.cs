@@ -464,7 +464,7 @@ public class Mining : BaseFacility
     {
         // Both the slot limit and the cash check must pass. The price is read again after the
         // check, and it is taken before the increment, so the charge is for the card being added.
-        if (FacilityManager.Instance._NumberOfGC[_FocusMiningFacilityIndex] < FacilityManager.Instance._GCSlot && (long)(PlayerData.Instance._Cash) >= (long)(_LoadedFacility_MiningSub[FacilityManager.Instance._NumberOfGC[_FocusMiningFacilityIndex]]._PurchasingPrice * 10000))
+        if (FacilityManager.Instance._NumberOfGC[_FocusMiningFacilityIndex] < FacilityManager.Instance._GCSlot && PlayerData.Instance._Cash >= (long)(_LoadedFacility_MiningSub[FacilityManager.Instance._NumberOfGC[_FocusMiningFacilityIndex]]._PurchasingPrice * 10000))
         {
             long price = (long)(_LoadedFacility_MiningSub[FacilityManager.Instance._NumberOfGC[_FocusMiningFacilityIndex]]._PurchasingPrice * 10000);
 

@@ -79,7 +79,7 @@ public class PlayManager : Singleton<PlayManager>
 
 		_RewardStopwatch = new Stopwatch();
 		
-		NumberOfCoin = (int)_tbCoinList.Rows.Count;
+		NumberOfCoin = _tbCoinList.Rows.Count;
 
 		// The loop below indexes _CoinHoldings by table row, so a count mismatch aborts setup
 		// before any coroutine starts.
@@ -506,7 +506,7 @@ public class PlayManager : Singleton<PlayManager>
 				_CanReward = false;
 				Unpause();
 				Singleton<PlayerData>.Instance._Cash += _RewardPrice;
-				_RewardCoolTime = StartCoroutine(RewardCoolTime((int)_RewardWaitTime));
+				_RewardCoolTime = StartCoroutine(RewardCoolTime(_RewardWaitTime));
 				Singleton<UIManager>.Instance._UIUnpause.gameObject.SetActive(false);
 				Singleton<SoundManager>.Instance.PlayBackgroundSound();
 			}

@@ -127,7 +127,7 @@ public class Power : BaseFacility
 
         for (int i = 0; i < FacilityManager.Instance._Facilities.Length; i++)
         {
-            _TotalPower += (long)FacilityManager.Instance._Facilities[i]._CurrentFacilityPowerPrice;
+            _TotalPower += FacilityManager.Instance._Facilities[i]._CurrentFacilityPowerPrice;
         }
 
         if (_CurrentFacilityLevel > 0) 

@@ -54,13 +54,13 @@ public class TradeManager : Singleton<TradeManager>
         if (amount > 0)
         {
             // Only whole coins are charged; the fraction left over stays in cash.
-            Singleton<PlayerData>.Instance._Cash -= (long)(amount * _TempCoin._CurrentPrice);
+            Singleton<PlayerData>.Instance._Cash -= amount * _TempCoin._CurrentPrice;
 
             // Lowers commission one price step at a time until cash covers it, so the buy never
             // drives cash negative.
             while (Singleton<PlayerData>.Instance._Cash - commission < 0)
             {
-                commission -= (long)_TempCoin._CurrentPrice;
+                commission -= _TempCoin._CurrentPrice;
             }
 
             Singleton<PlayerData>.Instance._Cash -= commission;
@@ -108,7 +108,7 @@ public class TradeManager : Singleton<TradeManager>
         }
         else if (Singleton<UIManager>.Instance._UITradeRatio[3].isOn)
         {
-            amount = (long)(_TempCoin._PlayerHoldings);
+            amount = _TempCoin._PlayerHoldings;
         }
         else
         {
@@ -118,7 +118,7 @@ public class TradeManager : Singleton<TradeManager>
 
         if (amount > 0)
         {
-            commission = (long)((double)amount * (double)_TempCoin._CurrentPrice * commissionRate);
+            commission = (long)((double)amount * _TempCoin._CurrentPrice * commissionRate);
 
             Singleton<PlayerData>.Instance._Cash += amount * _TempCoin._CurrentPrice;
             Singleton<PlayerData>.Instance._Cash -= commission;
