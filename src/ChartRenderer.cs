@@ -25,11 +25,10 @@ public class ChartRenderer : MonoBehaviour
     private void Awake()
     {
         _LineRenderer = GetComponent<LineRenderer>();
-        // The value 200 must match BaseCoin._HistoryLength, because UpdateChart reads one history
-        // entry per position.
-        _LineRenderer.positionCount = 200;
+        // UpdateChart reads one history entry per position.
+        _LineRenderer.positionCount = BaseCoin._HistoryLength;
         _HorizonInterval = 4.4f;
-        _Positions = new Vector3[200];
+        _Positions = new Vector3[BaseCoin._HistoryLength];
 
         // The max and min labels are pinned to the chart's top and low points; only the current
         // label moves.
