@@ -217,11 +217,11 @@ public class Mining : BaseFacility
     {
         if (_CurrentFacilityLevel > 0) 
         {
-            Google2u.Facility_MiningRow _Row = _LoadedFacility_Mining[_CurrentFacilityLevel-1];
+            Google2u.Facility_MiningRow row = _LoadedFacility_Mining[_CurrentFacilityLevel-1];
 
             _UIFacilityContent._FacilityName.text = "코인 채굴 시설";
             _UIFacilityContent._FacilityLevelText.text = string.Format("LV {0}", _CurrentFacilityLevel);
-            _UIFacilityContent._FacilityExplain.text = string.Format(_Row._Contents, _Row._Var1, _Row._Var2);
+            _UIFacilityContent._FacilityExplain.text = string.Format(row._Contents, row._Var1, row._Var2);
 
             _UIMining._MiningFacilityNameText.text = _UIMining._MiningFacilities[_FocusMiningFacilityIndex]._MiningFacilityName.text;
             _UIMining._MiningProgressTitleText.text = string.Format("{0} 채굴 진행도", _UIMining._MiningFacilities[_FocusMiningFacilityIndex]._FocusCoinCode);
@@ -259,7 +259,7 @@ public class Mining : BaseFacility
     
             // Set only when the focused slot is mining. It locks coin selection so the target coin
             // cannot change mid-run.
-            bool _isInService = false;
+            bool isInService = false;
 
             for (int i = 0; i < _UIMining._MiningFacilities.Length; i++)
             {
@@ -285,7 +285,7 @@ public class Mining : BaseFacility
 
                             _UIMining._MiningPurchaseGCButton.interactable = true;
                             
-                            _isInService = false;
+                            isInService = false;
                         }
                     }
                     else if (FacilityManager.Instance._MiningState[i] == eState.Mining)
@@ -298,7 +298,7 @@ public class Mining : BaseFacility
                             _UIMining._MiningStartButtonText.text = "채굴중...";
                             _UIMining._MiningPurchaseGCButton.interactable = false;
 
-                            _isInService = true;
+                            isInService = true;
                         }
                     }
                     else if (FacilityManager.Instance._MiningState[i] == eState.Complete)
@@ -320,7 +320,7 @@ public class Mining : BaseFacility
                             
                             _UIMining._MiningPurchaseGCButton.interactable = false;
 
-                            _isInService = false;
+                            isInService = false;
                         }
                     }
                 }
@@ -335,7 +335,7 @@ public class Mining : BaseFacility
 
             for (int i = 0; i < _UIMining._MiningCoin.Length; i++)
             {
-                if (_isInService)
+                if (isInService)
                     _UIMining._MiningCoin[i]._CoinButton.interactable = false;
                 else
                     _UIMining._MiningCoin[i]._CoinButton.interactable = true;

@@ -123,28 +123,28 @@ public class Power : BaseFacility
     {
         // The total sums each facility's current power price, including mining's card costs. It is
         // only as fresh as each facility's last SetPrice call.
-        long _TotalPower = 0;
+        long totalPower = 0;
 
         for (int i = 0; i < FacilityManager.Instance._Facilities.Length; i++)
         {
-            _TotalPower += FacilityManager.Instance._Facilities[i]._CurrentFacilityPowerPrice;
+            totalPower += FacilityManager.Instance._Facilities[i]._CurrentFacilityPowerPrice;
         }
 
         if (_CurrentFacilityLevel > 0) 
         {
-            Google2u.Facility_PowerRow _Row = _LoadedFacility_Power[_CurrentFacilityLevel-1];
+            Google2u.Facility_PowerRow row = _LoadedFacility_Power[_CurrentFacilityLevel-1];
 
             _UIFacilityContent._FacilityName.text = "절전 설비";
             _UIFacilityContent._FacilityLevelText.text = string.Format("LV {0}", _CurrentFacilityLevel);
             // The row's _Var1 is a fraction, shown as a whole percent. For example, 0.15 is shown
             // as 15.
-            _UIFacilityContent._FacilityExplain.text = string.Format(_Row._Contents, (int)(_Row._Var1 * 100) );
+            _UIFacilityContent._FacilityExplain.text = string.Format(row._Contents, (int)(row._Var1 * 100) );
          
-            _UIPower._TotalPowerPriceText.text = string.Format("{0}", _TotalPower);
+            _UIPower._TotalPowerPriceText.text = string.Format("{0}", totalPower);
             _UIPower._DiscountRateText.text = string.Format("{0:f1}%", FacilityManager.Instance._DiscountRate * 100);
             // The discounted bill is truncated to a whole number. For example, 12345 at a 10% rate
             // gives 11110.
-            _UIPower._CurrentPowerPriceText.text = string.Format("{0}", (long)(_TotalPower * (1d - FacilityManager.Instance._DiscountRate)));
+            _UIPower._CurrentPowerPriceText.text = string.Format("{0}", (long)(totalPower * (1d - FacilityManager.Instance._DiscountRate)));
         
             if (_CurrentFacilityLevel == _MaxLevel)
             {
@@ -158,7 +158,7 @@ public class Power : BaseFacility
             _UIFacilityContent._FacilityLevelText.text = "LV 0";
             _UIFacilityContent._FacilityExplain.text = "설비의 전기세가 감소합니다.";
 
-            _UIPower._TotalPowerPriceText.text = string.Format("{0}", _TotalPower);
+            _UIPower._TotalPowerPriceText.text = string.Format("{0}", totalPower);
             _UIPower._DiscountRateText.text = "-";
             _UIPower._CurrentPowerPriceText.text = _UIPower._TotalPowerPriceText.text;
         }
