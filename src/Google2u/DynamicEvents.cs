@@ -60,8 +60,8 @@ namespace Google2u {
 	
 			try { 
 				ret = (IGoogle2uRow) Rows [(int)in_RowID];
-			} catch (ArgumentOutOfRangeException key) {
-				Debug.LogError (in_RowID + " not found: " + key.Message);
+			} catch (ArgumentOutOfRangeException e) {
+				Debug.LogError (in_RowID + " not found: " + e.Message);
 			}
 
 			return ret;
@@ -73,8 +73,8 @@ namespace Google2u {
 	
 			try { 
 				ret = Rows [(int)in_RowID];
-			} catch (ArgumentOutOfRangeException key) {
-				Debug.LogError (in_RowID + " not found: " + key.Message);
+			} catch (ArgumentOutOfRangeException e) {
+				Debug.LogError (in_RowID + " not found: " + e.Message);
 			}
 
 			return ret;

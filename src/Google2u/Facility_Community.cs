@@ -267,8 +267,8 @@ namespace Google2u {
 	
 			try { 
 				ret = (IGoogle2uRow) Rows [(int)in_RowID];
-			} catch (ArgumentOutOfRangeException key) {
-				Debug.LogError (in_RowID + " not found: " + key.Message);
+			} catch (ArgumentOutOfRangeException e) {
+				Debug.LogError (in_RowID + " not found: " + e.Message);
 			}
 
 			return ret;
@@ -280,8 +280,8 @@ namespace Google2u {
 	
 			try { 
 				ret = Rows [(int)in_RowID];
-			} catch (ArgumentOutOfRangeException key) {
-				Debug.LogError (in_RowID + " not found: " + key.Message);
+			} catch (ArgumentOutOfRangeException e) {
+				Debug.LogError (in_RowID + " not found: " + e.Message);
 			}
 
 			return ret;

@@ -142,9 +142,9 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (ArgumentOutOfRangeException knfe)
+			catch (ArgumentOutOfRangeException e)
 			{
-				Debug.LogError(in_RowID + " not found: " + knfe.Message);
+				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
 					
             return returnValue;
@@ -159,9 +159,9 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (ArgumentOutOfRangeException knfe)
+			catch (ArgumentOutOfRangeException e)
 			{
-				Debug.LogError(in_RowID + " not found: " + knfe.Message);
+				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
 					
             return returnValue;

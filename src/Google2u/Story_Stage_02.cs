@@ -161,9 +161,9 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (ArgumentOutOfRangeException knfe)
+			catch (ArgumentOutOfRangeException e)
 			{
-				Debug.LogError(in_RowID + " not found: " + knfe.Message);
+				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
 					
             return returnValue;
@@ -178,9 +178,9 @@ namespace Google2u
 			{
 				returnValue = Rows[(int)in_RowID];
 			}
-			catch (ArgumentOutOfRangeException knfe)
+			catch (ArgumentOutOfRangeException e)
 			{
-				Debug.LogError(in_RowID + " not found: " + knfe.Message);
+				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
 					
             return returnValue;
