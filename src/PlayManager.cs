@@ -716,8 +716,7 @@ public class PlayManager : Singleton<PlayManager>
 			// passed.
 			if (_RewardTimeSpan.TotalSeconds > time)
             {
-				// Resets the span to zero.
-				_RewardTimeSpan = System.DateTime.Now - System.DateTime.Now;
+				_RewardTimeSpan = System.TimeSpan.Zero;
 				break;
 			}
 				
