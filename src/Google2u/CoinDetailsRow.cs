@@ -217,7 +217,5 @@ namespace Google2u
 
             return data;
         }
-        
-        private static System.Collections.Generic.Dictionary<string, int> _google2uColumnIndexInverseMap = null;
     }
 }

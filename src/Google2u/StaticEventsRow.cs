@@ -17,7 +17,6 @@ namespace Google2u {
 		public int _FreezePrice;
 		public int _OccurrenceDay;
 		public string _Headline;
-		static Dictionary <string, int > cm;
 		
 		public StaticEventsRow (string __ID, string __EventIndex, string __CoinIndex, string __Probability, string __Weight, string __Duration, string __CoolTime, string __FreezePrice, string __OccurrenceDay, string __Headline)
 		{
